@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyAlert : MonoBehaviour
+{
+    public void alretClose()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyThis : MonoBehaviour
+{
+    public void selfDestory()
+    {
+        Destroy(gameObject);
+    }
+}
