@@ -26,7 +26,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.frameCount++;
             Time.time += Time.deltaTime;
             List<MonoBehaviour> scripts = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour script in scripts.Where(s => !s.awoken && s.gameObject.activeInHierarchy))
@@ -63,6 +62,7 @@ namespace UnityEngine
             destroyed.Clear();
             Input.keysDown.Clear();
             Input.mouseDown = false;
+            Time.frameCount++;
             if (SceneManagement.SceneManager.pending >= 0)
             {
                 SceneManagement.SceneManager.LoadScene(SceneManagement.SceneManager.pending);
