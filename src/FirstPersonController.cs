@@ -27,10 +27,22 @@ namespace StarterAssets
             }
 
             Vector3 move = Vector3.zero;
-            if (Input.GetKey(KeyCode.UpArrow)) move += transform.forward;
-            if (Input.GetKey(KeyCode.DownArrow)) move -= transform.forward;
-            if (Input.GetKey(KeyCode.RightArrow)) move += transform.right;
-            if (Input.GetKey(KeyCode.LeftArrow)) move -= transform.right;
+            if (Input.GetKey(KeyCode.UpArrow))
+            {
+                move += transform.forward;
+            }
+            if (Input.GetKey(KeyCode.DownArrow))
+            {
+                move -= transform.forward;
+            }
+            if (Input.GetKey(KeyCode.RightArrow))
+            {
+                move += transform.right;
+            }
+            if (Input.GetKey(KeyCode.LeftArrow))
+            {
+                move -= transform.right;
+            }
             transform.position += move * MoveSpeed * Time.deltaTime;
         }
 

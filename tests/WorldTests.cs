@@ -247,7 +247,9 @@ public class WorldTests
         Run("press Logout");
         Assert.False(PhotonNetwork.IsConnected);
         Assert.Empty(PhotonNetwork.PlayerList);
-        Run("wait 1.1");
+        Run("wait 0.5");
+        Assert.True(GameObject.Find("Fader").GetComponent<Image>().color.a > 0.4f);
+        Run("wait 0.6");
         Assert.True(Shown("LoginManager"));
     }
 }
