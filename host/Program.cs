@@ -79,6 +79,7 @@ public static class Program
         }
         catch (Exception e)
         {
+            Input.keysHeld.Clear();
             Console.WriteLine(e.Message);
         }
     }

@@ -33,7 +33,7 @@ namespace UnityEngine
                 script.awoken = true;
                 Send(script, "Awake");
             }
-            foreach (MonoBehaviour script in scripts.Where(s => !s.started && s.isActiveAndEnabled))
+            foreach (MonoBehaviour script in scripts.Where(s => s.awoken && !s.started && s.isActiveAndEnabled))
             {
                 script.started = true;
                 Send(script, "Start");
