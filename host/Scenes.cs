@@ -28,8 +28,9 @@ public static class Scenes
     {
         GameObject fader = Obj("Fader");
         fader.AddComponent<Image>();
-        fader.AddComponent<Fader>().isAutoFadeIn = fadeIn;
-        return fader.GetComponent<Fader>();
+        Fader component = fader.AddComponent<Fader>();
+        component.isAutoFadeIn = fadeIn;
+        return component;
     }
 
     static MinimapFollower NewMarker(string name, BigBabyManager target, bool active)
