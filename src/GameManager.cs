@@ -263,6 +263,11 @@ public class GameManager : MonoBehaviour
             cluesID_C.ItsMe();
             break;
 
+         case "D":
+         case "d":
+            cluesID_D.ItsMe();
+            break;
+
 
         default:
         break;

@@ -45,7 +45,7 @@ public class GaugePoint : MonoBehaviour
             gp05.SetActive(false);
         }
 
-        if ( gaugeValue>0.75f && gaugeValue<=0.99f)
+        if ( gaugeValue>0.75f && gaugeValue<1f)
         {
             gp01.SetActive(true);
             gp02.SetActive(true);

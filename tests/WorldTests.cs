@@ -166,6 +166,8 @@ public class WorldTests
         game.bigbabies[1].isClueDone = true;
         Run("wait 3");
         Assert.True(marker.enabled);
+        Run("D");
+        Assert.True(GameObject.Find("Marker_D").GetComponent<SpriteRenderer>().enabled);
     }
 
     static bool Blinks(string key)
