@@ -275,13 +275,13 @@ public class GameManager : MonoBehaviour
      }
 
 
-    bool temp=true;
+    bool isAllClueDone=true;
 
     foreach (bool x in isClueDone)
     {
        if (!x)
        {
-            temp=false;
+            isAllClueDone=false;
         break;
           
        }
@@ -289,7 +289,7 @@ public class GameManager : MonoBehaviour
        
     }
 
-    if (temp)
+    if (isAllClueDone)
     {
         lastClueIndicator.SetActive(true);
         lastClue.SetActive(true);
