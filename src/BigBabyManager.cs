@@ -23,10 +23,10 @@ public class BigBabyManager : MonoBehaviour
 
     public void ClueDone()
     {
-        StartCoroutine(SetClueDown());
+        StartCoroutine(SetClueDone());
     }
 
-    IEnumerator SetClueDown()
+    IEnumerator SetClueDone()
     {
         yield return new WaitForSeconds(7f);
         isClueDone=true;
