@@ -50,7 +50,6 @@ public class LoginManager : MonoBehaviour
     void GetOKHandler(SimpleFirebaseUnity.Firebase sender, DataSnapshot snapshot)
     {
         Dictionary<string, object> d = snapshot.Value<Dictionary<string, object>>();
-        string[] keys = snapshot.Keys;
         
             if (d["bigbabyCode"].ToString()!=null)
             {

@@ -31,12 +31,10 @@ namespace SimpleFirebaseUnity
     public class DataSnapshot
     {
         private string json;
-        public string[] Keys;
 
         public DataSnapshot(Dictionary<string, JsonElement> data)
         {
             json = JsonSerializer.Serialize(data);
-            Keys = data.Keys.ToArray();
         }
 
         public T Value<T>()
