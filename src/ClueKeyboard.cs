@@ -212,7 +212,7 @@ public class ClueKeyboard : MonoBehaviour
     {
         isBlink = !isBlink;
         yield return new WaitForSeconds(delayTime);
-        StartCoroutine("blink", 0.3f);
+        StartCoroutine("blink", delayTime);
     }
 
 }
