@@ -5,7 +5,7 @@ public class BillboardName : MonoBehaviour
     public Camera cam;
     void Start()
     {
-        cam=Camera.main.GetComponent<Camera>();
+        cam=Camera.main;
     }
 
     // Update is called once per frame
